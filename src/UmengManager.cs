@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class UmengManager : MonoBehaviour {
+
+
+    // Use this for initialization
+    void Awake () {
+
+        // Kept across scene loads so pause, resume and quit keep reaching analytics.
+        DontDestroyOnLoad(this.transform.gameObject);
+
+	}
+
+    void OnApplicationPause( bool isPause )
+    {
+        if ( isPause )
+        {
+            Umeng.Analytics.onPause();
+        }   
+        else
+        {
+            Umeng.Analytics.onResume();
+        }
+    }
+
+    void OnApplicationQuit( )
+    {
+        Umeng.Analytics.onKillProcess();
+    }
+}
