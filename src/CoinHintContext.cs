@@ -1,0 +1,6 @@
+public class CoinHintContext : BaseContext
+{
+    public CoinHintContext() : base(UIType.CoinHintView)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public class CoinHintView : BaseView
+{
+    public void CloseBtnClick()
+    {
+        MonoSingleton<ContextManager>.Instance.Pop();
+    }
+}

@@ -1,0 +1,6 @@
+public class EndlessModeContext : BaseContext
+{
+    public EndlessModeContext() : base(UIType.EndlessModeView)
+    {
+    }
+}

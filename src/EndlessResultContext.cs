@@ -1,0 +1,6 @@
+public class EndlessResultContext : BaseContext
+{
+    public EndlessResultContext() : base(UIType.EndlessResultView)
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class Guide2View : BaseView
+{
+}

@@ -1,0 +1,6 @@
+public class JumpModeContext : BaseContext
+{
+    public JumpModeContext() : base(UIType.JumpModeView)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class MainMenuContext : BaseContext
+{
+    public MainMenuContext() : base(UIType.MainMenuView)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class RunModeContext : BaseContext
+{
+    public RunModeContext() : base(UIType.RunModeView)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ShopContext : BaseContext
+{
+    public ShopContext() : base(UIType.ShopView)
+    {
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// A plain class that exists once, created on the first use of Instance.
+/// </summary>
+public class Singleton<T> where T : new()
+{
+    private static T instance;
+
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new T();
+            }
+            return instance;
+        }
+    }
+}
