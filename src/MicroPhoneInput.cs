@@ -35,8 +35,8 @@ public class MicroPhoneInput : Singleton<MicroPhoneInput>
                 {
                     return 0;
                 }
-                // Just after the wrap the newest whole block is the one at the end of the clip.
-                offset = clip.samples - SampleCount;
+                // GetData wraps, so a block that straddles the loop point is read whole.
+                offset += clip.samples;
             }
             clip.GetData(samples, offset);
 

@@ -31,7 +31,7 @@ public abstract class GameTest : IDisposable
         Program.BuildScene();
     }
 
-    protected static T Find<T>(string path) where T : Component => GameObject.Find("Canvas").transform.Find(path)?.GetComponent<T>();
+    protected static T Find<T>(string path) where T : Component => Player.Find(path)?.GetComponent<T>();
 
     public void Dispose()
     {

@@ -12,7 +12,10 @@ public class StartTests : GameTest
         Player.Wait(0.2f);
         Assert.Null(GameObject.Find("HealthHint(Clone)"));
         Assert.Null(GameObject.Find("HealthHintMask(Clone)"));
-        Assert.NotNull(Find<MainMenuView>("MainMenuView"));
+        Assert.Equal("title_0", Find<Image>("MainMenuView/Title").overrideSprite.name);
+        Assert.Equal(1, ContextManager.tjmini);
+        Assert.Contains("[TJMain] ShowInsertEvent", log.ToString());
+        Assert.Contains("[TJMain] ShowIconEvent", log.ToString());
         Assert.Contains("[TJSDK] Setup", log.ToString());
         Assert.Contains("♪ Music plays bg (volume 0)", log.ToString());
         Assert.Contains("♪ Music volume 1", log.ToString());

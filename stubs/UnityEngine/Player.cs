@@ -158,14 +158,25 @@ namespace UnityEngine
             }
         }
 
-        static Transform Canvas(string path) => GameObject.Find("Canvas")?.transform.Find(path);
+        /// <summary>
+        /// A path under Canvas; a number in it is a child's index, for children of one name.
+        /// </summary>
+        public static Transform Find(string path)
+        {
+            Transform t = GameObject.Find("Canvas")?.transform;
+            foreach (string part in path.Split('/'))
+            {
+                t = t == null ? null : int.TryParse(part, out int i) ? (i < t.childCount ? t.GetChild(i) : null) : t.Find(part);
+            }
+            return t;
+        }
 
         /// <summary>
         /// A click on the Button at the path under Canvas does something only while the button is enabled and active.
         /// </summary>
         public static bool Click(string path)
         {
-            Button button = Canvas(path)?.GetComponent<Button>();
+            Button button = Find(path)?.GetComponent<Button>();
             if (button == null || !button.enabled || !button.gameObject.activeInHierarchy) return false;
             try
             {
@@ -180,7 +191,7 @@ namespace UnityEngine
 
         public static bool Slide(string path, float value)
         {
-            Slider slider = Canvas(path)?.GetComponent<Slider>();
+            Slider slider = Find(path)?.GetComponent<Slider>();
             if (slider == null) return false;
             slider.value = Mathf.Clamp01(value);
             return true;
