@@ -192,12 +192,8 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) =>
             values.TryGetValue(key, out string s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
 
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out string s) ? s : defaultValue;
         public static void SetInt(string key, int value) { values[key] = value.ToString(CultureInfo.InvariantCulture); }
         public static void SetFloat(string key, float value) { values[key] = value.ToString(CultureInfo.InvariantCulture); }
-        public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteAll() { values.Clear(); }
 
         public static void Save()
         {
