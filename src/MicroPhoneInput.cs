@@ -6,8 +6,6 @@ public class MicroPhoneInput : Singleton<MicroPhoneInput>
 
     private AudioClip clip;
     private float[] samples = new float[SampleCount];
-    private bool looped = false;
-    private int lastPosition = 0;
 
     /// <summary>
     /// Peak of the latest 128 samples: 0 is silence and 100 is full scale.
@@ -21,24 +19,9 @@ public class MicroPhoneInput : Singleton<MicroPhoneInput>
                 // A 1 s clip that the microphone keeps overwriting in a loop.
                 clip = Microphone.Start(null, true, 1, 44100);
             }
-            int position = Microphone.GetPosition(null);
-            if (position < lastPosition)
-            {
-                looped = true;
-            }
-            lastPosition = position;
-
-            int offset = position - SampleCount;
-            if (offset < 0)
-            {
-                if (!looped)
-                {
-                    return 0;
-                }
-                // GetData wraps, so a block that straddles the loop point is read whole.
-                offset += clip.samples;
-            }
-            clip.GetData(samples, offset);
+            // GetData wraps, so a block that straddles the loop point is read whole; before any
+            // sound has come in, the clip holds silence.
+            clip.GetData(samples, (Microphone.GetPosition(null) - SampleCount + clip.samples) % clip.samples);
 
             float peak = 0;
             for (int i = 0; i < SampleCount; i++)

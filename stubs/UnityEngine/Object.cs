@@ -82,7 +82,7 @@ namespace UnityEngine
                 {
                     Type ft = f.FieldType;
                     bool serial = ft.IsValueType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || ft.IsArray
-                        || ft == typeof(UnityEvent) || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+                        || ft == typeof(UnityEvent);
                     if (own || serial && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
                     {
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
@@ -99,12 +99,6 @@ namespace UnityEngine
             {
                 var copy = (Array)a.Clone();
                 for (int i = 0; i < a.Length; i++) copy.SetValue(CopyValue(a.GetValue(i), map), i);
-                return copy;
-            }
-            if (v is IList l && v.GetType().IsGenericType)
-            {
-                var copy = (IList)Activator.CreateInstance(v.GetType());
-                foreach (object item in l) copy.Add(CopyValue(item, map));
                 return copy;
             }
             return v;
