@@ -194,6 +194,11 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 				{
 					chickenImg.sprite = chickenSprites[4];
 				}
+				if (isCreateSoundSprite)
+				{
+					isCreateSoundSprite = false;
+					StopCoroutine("CreateSoundSprite");
+				}
 				return;
 			}
 
@@ -329,6 +334,12 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
     }
 	public void TriggerSprine()
 	{
+		// The isOver check stops a second game over when the body and its trigger touch the spikes
+		// in the same step.
+		if (isOver)
+		{
+			return;
+		}
 		OverGame(true);
 		SoundMgr.Instance.PlaySound("error");
 	}

@@ -91,7 +91,7 @@ public class MyCanvas : MonoBehaviour
             RemoveCurrentView();
         }
         // If the view now on top was only closed, it is recreated from its path.
-        if (Views.Peek() == null)
+        if (Views.Count > 0 && Views.Peek() == null)
             RefreshCurrentView();
         debug();
     }

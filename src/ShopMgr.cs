@@ -35,10 +35,10 @@ public class ShopMgr : MonoBehaviour {
         coinText.text = GlobalData.Instance.coinValue.ToString();
         CreateShopItems();
         CheckAllSkinBuy();
-        if (PlayerPrefs.GetInt("WatchAdsDay", 0) != System.DateTime.Today.Day)
+        if (PlayerPrefs.GetInt("WatchAdsDay", 0) != (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay))
         {
             //如果当前为新的一天
-            PlayerPrefs.SetInt("WatchAdsDay", System.DateTime.Today.Day);
+            PlayerPrefs.SetInt("WatchAdsDay", (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay));
             PlayerPrefs.SetInt("WatchAdsTimes", 0);
         }
         if (PlayerPrefs.GetInt("WatchAdsTimes", 0) >= 10)

@@ -28,6 +28,9 @@ public class SoundMgr : MonoBehaviour
 
     public AudioSource bgMusic;
 
+    //背景音乐的剪辑：停止时会清空 bgMusic.clip，播放时再设置回去
+    private AudioClip bgClip;
+
     public AudioSource audioSrc;
 
     [Range(0, 1)]
@@ -53,6 +56,11 @@ public class SoundMgr : MonoBehaviour
             Debug.LogError("音效 " + path + " 不存在");
         }
         return clipDictionary[path]; //返回 Clip 对象
+    }
+
+    void Awake()
+    {
+        bgClip = bgMusic.clip;
     }
 
     //实例化静态....
@@ -81,6 +89,7 @@ public class SoundMgr : MonoBehaviour
         {
             if (!bgMusic.isPlaying)
             {
+                bgMusic.clip = bgClip;
                 bgMusic.volume = 0;
                 bgMusic.Play();
                 bgMusic.DOFade(volume, 0.5f).SetDelay(0.2f);

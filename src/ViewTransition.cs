@@ -22,6 +22,8 @@ public class ViewTransition : MonoBehaviour {
         if(delay > 0) {
             yield return new WaitForSeconds(delay);
         }
+        // A fade asked before this one starts is killed, so CompleteToDo runs once.
+        canvasGroup.DOKill();
         // SetUpdate(true) lets the fade run while timeScale is 0.
         canvasGroup.DOFade(1, 0.25f).SetUpdate(true).OnComplete(() => { CompleteToDo(); });
     }
@@ -56,6 +58,9 @@ public class ViewTransition : MonoBehaviour {
     public static ViewTransition Fade(Action todo ,float t) {
         if(Instance != null) {
             Instance.toDo = todo;
+            // The running fade-in or fade-out is killed first, so CompleteToDo runs once and the
+            // overlay is not destroyed mid-transition.
+            Instance.canvasGroup.DOKill();
             // Fade-in time scales with remaining alpha: at alpha 0.6 it takes 0.1 s.
             Instance.canvasGroup.DOFade(1, (1 - Instance.canvasGroup.alpha) * 0.25f).SetUpdate(true).OnComplete(() => {
                 Instance.CompleteToDo();

@@ -119,6 +119,13 @@ namespace DG.Tweening
             return n;
         }
 
+        internal static int Kill(UnityEngine.Object target)
+        {
+            List<Tween> ts = active.FindAll(t => ReferenceEquals(t.target, target) && !t.killed);
+            ts.ForEach(t => t.killed = true);
+            return ts.Count;
+        }
+
         // Called by the engine stand-in once per frame.
         internal static void Update(float deltaTime, float unscaledDeltaTime)
         {
@@ -326,6 +333,11 @@ namespace DG.Tweening
                 Color c = alphaOnly ? target.color : new Color(L(s.r, e.r, v), L(s.g, e.g, v), L(s.b, e.b, v), 0);
                 target.color = new Color(c.r, c.g, c.b, L(s.a, e.a, v));
             });
+        }
+
+        public static int DOKill(this Component target)
+        {
+            return DOTween.Kill(target);
         }
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)

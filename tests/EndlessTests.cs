@@ -58,6 +58,9 @@ public class EndlessTests : GameTest
         Assert.Equal("img_0_4", chicken.GetComponent<Image>().sprite.name);
         Assert.Contains("♪ Sound plays finalmg", log.ToString());
         Assert.False(Find<Transform>("EndlessModeView/Panel/BG0").gameObject.activeSelf);
+        // The tone is still loud: the notes stop with the run and the last ones are gone within 1.2 s.
+        Player.Wait(1.3f);
+        Assert.Null(GameObject.Find("SoundFlyGame(Clone)"));
         Assert.True(Player.Click("EndlessResultView/BackBtn"));
         Player.Wait(0.7f);
         Assert.Null(Find<EndlessResultView>("EndlessResultView"));

@@ -71,7 +71,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void SoundMgrPlaysByNameReportsMissingClipsAndDucksMusic()
+    public void SoundMgrPlaysByNameReportsMissingClipsDucksAndRestartsMusic()
     {
         Player.Wait(1);
         SoundMgr.Instance.PlaySound(SoundMgr.coinName);
@@ -84,5 +84,10 @@ public class StartTests : GameTest
         SoundMgr.Instance.MusicDown(false);
         Player.Wait(0.6f);
         Assert.Equal(1, SoundMgr.Instance.bgMusic.volume, 3);
+        SoundMgr.Instance.PlayMusic(false);
+        Player.Wait(0.6f);
+        Assert.False(SoundMgr.Instance.bgMusic.isPlaying);
+        SoundMgr.Instance.PlayMusic(true);
+        Assert.Equal("bg", SoundMgr.Instance.bgMusic.clip?.name);
     }
 }

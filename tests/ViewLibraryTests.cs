@@ -60,8 +60,14 @@ public class ViewLibraryTests : GameTest
         Assert.Same(first, ViewTransition.Fade(() => done.Add("second")));
         Assert.Equal(1, canvas.transform.childCount);
         Player.Wait(1);
-        Assert.DoesNotContain("first", done);
-        Assert.Contains("second", done);
+        Assert.Equal(new[] { "second" }, done);
+        Assert.Equal(0, canvas.transform.childCount);
+
+        // Asked twice before its first frame (a quick double tap), only the last action runs, once.
+        ViewTransition.Fade(() => done.Add("third"));
+        ViewTransition.Fade(() => done.Add("fourth"));
+        Player.Wait(1);
+        Assert.Equal(new[] { "second", "fourth" }, done);
         Assert.Equal(0, canvas.transform.childCount);
     }
 }
