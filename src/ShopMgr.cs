@@ -35,10 +35,11 @@ public class ShopMgr : MonoBehaviour {
         coinText.text = GlobalData.Instance.coinValue.ToString();
         CreateShopItems();
         CheckAllSkinBuy();
-        if (PlayerPrefs.GetInt("WatchAdsDay", 0) != (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay))
+        int today = (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay);
+        if (PlayerPrefs.GetInt("WatchAdsDay", 0) != today)
         {
             //如果当前为新的一天
-            PlayerPrefs.SetInt("WatchAdsDay", (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay));
+            PlayerPrefs.SetInt("WatchAdsDay", today);
             PlayerPrefs.SetInt("WatchAdsTimes", 0);
         }
         if (PlayerPrefs.GetInt("WatchAdsTimes", 0) >= 10)

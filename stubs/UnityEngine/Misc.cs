@@ -6,8 +6,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Player.FrameTime;
-        public static float unscaledDeltaTime => Player.FrameTime;
-        public static float time => (float)Player.now;
     }
 
     public enum KeyCode
