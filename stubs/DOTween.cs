@@ -30,7 +30,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal int loops = 1;
         internal LoopType loopType;
-        internal bool unscaled, killed;
+        internal bool killed;
         internal Action begin, finish;
         internal Action<float> apply;
         internal TweenCallback onUpdate, onComplete;
@@ -127,13 +127,13 @@ namespace DG.Tweening
         }
 
         // Called by the engine stand-in once per frame.
-        internal static void Update(float deltaTime, float unscaledDeltaTime)
+        internal static void Update(float deltaTime)
         {
             foreach (Tween t in active.ToArray())
             {
                 if (!t.killed)
                 {
-                    t.Step(t.unscaled ? unscaledDeltaTime : deltaTime);
+                    t.Step(deltaTime);
                 }
             }
             active.RemoveAll(t => t.killed);
@@ -168,9 +168,9 @@ namespace DG.Tweening
             return t;
         }
 
+        // Game time never stops here (timeScale is not modelled), so an independent update runs as any other.
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
-            t.unscaled = isIndependentUpdate;
             return t;
         }
 

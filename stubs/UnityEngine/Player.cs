@@ -76,7 +76,7 @@ namespace UnityEngine
                 else Step(co);
             }
             coroutines.RemoveAll(c => c.done);
-            DG.Tweening.DOTween.Update(FrameTime, FrameTime);
+            DG.Tweening.DOTween.Update(FrameTime);
             foreach (var d in destroys.Where(d => d.at <= now + 1e-6).ToList())
             {
                 destroys.Remove(d);
