@@ -23,11 +23,11 @@ public class BodyTrigger : MonoBehaviour
         if (other.CompareTag("Spine")) {
             // 碰到弹簧
             if (transform.parent.GetComponent<ChickenSoungCtrl>()) {
-                transform.parent.GetComponent<ChickenSoungCtrl>().TriggerSprine();
+                transform.parent.GetComponent<ChickenSoungCtrl>().TriggerSpine();
             }
 
             if (transform.parent.GetComponent<ChickenSoungCtrl2>()) {
-                transform.parent.GetComponent<ChickenSoungCtrl2>().TriggerSprine();
+                transform.parent.GetComponent<ChickenSoungCtrl2>().TriggerSpine();
             }
         }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChickenSoungCtrl : MonoBehaviour
 {
-    public void TriggerSprine()
+    public void TriggerSpine()
     {
         SoundMgr.Instance.PlaySound(SoundMgr.spineName);
         GlobalData.Instance.isSuccess = false;

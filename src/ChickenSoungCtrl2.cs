@@ -206,23 +206,23 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 			if (volume < moveMinVolume)
 			{
 				//做减速处理
-				tartgetX = Mathf.SmoothDamp(moveSpeedX, 0, ref tmpF, addSpeed);
+				targetX = Mathf.SmoothDamp(moveSpeedX, 0, ref tmpF, addSpeed);
 
 				// Snapping small speeds to exactly 0 lets the checks of moveSpeedX == 0 below
 				// report idle.
-				if (tartgetX < 0.1f)
+				if (targetX < 0.1f)
 				{
-					tartgetX = 0;
+					targetX = 0;
 				}
             }
 			else
 			{
 				//加速
-				tartgetX = Mathf.SmoothDamp(moveSpeedX, speedLimitX, ref tmpF, addSpeed);
+				targetX = Mathf.SmoothDamp(moveSpeedX, speedLimitX, ref tmpF, addSpeed);
 			}
 
 			//x轴速度
-			moveSpeedX = tartgetX;
+			moveSpeedX = targetX;
 
 			// The character walks right until it reaches x = -100. After that the level scrolls
 			// left at the same speed instead.
@@ -263,9 +263,9 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
                 }
 				else
 				{
-					tartgetY = speedLimitY;
+					targetY = speedLimitY;
 					//起跳的时候保存速度给y轴
-					moveSpeedY = tartgetY;
+					moveSpeedY = targetY;
 
 					//跳跃
 					if (rigid.velocity.y == 0)
@@ -323,7 +323,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 		}
 		if (other.CompareTag("Spine"))
 		{
-			TriggerSprine();
+			TriggerSpine();
 		}
 		// The isOver check stops a second game over if the character stays in the water.
 		if(other.CompareTag("Water") && !isOver)
@@ -332,7 +332,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 			SoundMgr.Instance.PlaySound("splash");
 		}
     }
-	public void TriggerSprine()
+	public void TriggerSpine()
 	{
 		// The isOver check stops a second game over when the body and its trigger touch the spikes
 		// in the same step.
@@ -444,8 +444,8 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 	Vector3 tmp;
 	float tmpF;
 
-	float tartgetX;
-	float tartgetY;
+	float targetX;
+	float targetY;
 
 	public void OverGame(bool isSpine = false)
 	{

@@ -58,7 +58,7 @@ public class ContextManager : MonoSingleton<ContextManager>
     /// Replaces the top entry: it is removed and exited, so the stack depth is unchanged. On an
     /// empty stack this just adds.
     /// </summary>
-    public void Swtich(BaseContext nextContext)
+    public void Switch(BaseContext nextContext)
     {
         if (contextList.Count != 0)
         {

@@ -81,11 +81,11 @@ public class OptionMenuViews : MonoBehaviour {
     {
         int startValue = GlobalData.Instance.coinValue;
 
-        int endVlaue = startValue + value;
+        int endValue = startValue + value;
 
         GlobalData.Instance.coinValue += value;
 
-        DOTween.To(() => startValue, x => startValue = x, endVlaue, 1).SetEase(Ease.Linear).OnUpdate(() =>
+        DOTween.To(() => startValue, x => startValue = x, endValue, 1).SetEase(Ease.Linear).OnUpdate(() =>
         {
             coinText.text = startValue.ToString();
         }).OnComplete(() =>

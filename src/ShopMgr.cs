@@ -87,11 +87,11 @@ public class ShopMgr : MonoBehaviour {
     {
         int startValue = GlobalData.Instance.coinValue;
 
-        int endVlaue = startValue + value;
+        int endValue = startValue + value;
 
         GlobalData.Instance.coinValue += value;
 
-        DOTween.To(() => startValue, x => startValue = x, endVlaue, 1).SetEase(Ease.Linear).OnUpdate(() =>
+        DOTween.To(() => startValue, x => startValue = x, endValue, 1).SetEase(Ease.Linear).OnUpdate(() =>
         {
             coinText.text = startValue.ToString();
         }).OnComplete(() =>
@@ -123,11 +123,11 @@ public class ShopMgr : MonoBehaviour {
     {
         int startValue = GlobalData.Instance.coinValue;
 
-        int endVlaue = startValue + value;
+        int endValue = startValue + value;
 
         GlobalData.Instance.coinValue += value;
 
-        DOTween.To(() => startValue, x => startValue = x, endVlaue, 1).SetEase(Ease.Linear).OnUpdate(() =>
+        DOTween.To(() => startValue, x => startValue = x, endValue, 1).SetEase(Ease.Linear).OnUpdate(() =>
         {
             coinText.text = startValue.ToString();
         }).OnComplete(() =>

@@ -34,18 +34,18 @@ public class TjminiCon : MonoBehaviour
     {
         // Started by name so StopCon can stop them by the same strings; renaming a coroutine
         // breaks both.
-        StartCoroutine("ChanckState");
-        StartCoroutine("ChanckStateIcon");
+        StartCoroutine("CheckState");
+        StartCoroutine("CheckStateIcon");
     }
 
     public void StopCon()
     {
 
-        StopCoroutine("ChanckState");
-        StopCoroutine("ChanckStateIcon");
+        StopCoroutine("CheckState");
+        StopCoroutine("CheckStateIcon");
     }
 
-    System.Collections.IEnumerator ChanckState()
+    System.Collections.IEnumerator CheckState()
     {
         // Polls every 0.1 s; if the insert never becomes ready, this loops until stopped.
         while (!TJMain.Instance.isInsertReady())
@@ -63,7 +63,7 @@ public class TjminiCon : MonoBehaviour
         }
     }
 
-    public IEnumerator ChanckStateIcon()
+    public IEnumerator CheckStateIcon()
     {
 
         while (!TJMain.Instance.isIconReady())

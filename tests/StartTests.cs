@@ -40,7 +40,7 @@ public class StartTests : GameTest
         Player.Frame();
         ContextManager cm = ContextManager.Instance;
         Assert.IsType<MainMenuContext>(cm.PeekOrNull());
-        cm.Swtich(new ShopContext());
+        cm.Switch(new ShopContext());
         Assert.Null(Find<MainMenuView>("MainMenuView"));
         Assert.IsType<ShopContext>(cm.PeekOrNull());
         cm.Push(new CoinHintContext());
