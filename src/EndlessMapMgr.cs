@@ -127,17 +127,17 @@ public class EndlessMapMgr : MonoBehaviour
             var taiyang = bg0.transform.Find("Taiyang2");
             taiyang.gameObject.SetActive(true);
             taiyang.localPosition = new Vector3(230, 270,0);
-            var ls = taiyang.Find("Center").GetComponent<Image>();
-            ls.sprite = ImageLib.Instance.GetUIImg("taiyang2");
+            var center = taiyang.Find("Center").GetComponent<Image>();
+            center.sprite = ImageLib.Instance.GetUIImg("taiyang2");
         } else if (randomList[rInt] == 4) {
-            var taiyang = bg0.transform.Find("Yueliang");
-            taiyang.gameObject.SetActive(true);
+            var yueliang = bg0.transform.Find("Yueliang");
+            yueliang.gameObject.SetActive(true);
         } else if (randomList[rInt] == 5) {
             var taiyang = bg0.transform.Find("Taiyang2");
             taiyang.gameObject.SetActive(true);
             taiyang.localPosition = new Vector3(230, 224,0);
-            var ls = taiyang.Find("Center").GetComponent<Image>();
-            ls.sprite = ImageLib.Instance.GetUIImg("taiyang1");
+            var center = taiyang.Find("Center").GetComponent<Image>();
+            center.sprite = ImageLib.Instance.GetUIImg("taiyang1");
         }
     }
 }
