@@ -19,7 +19,7 @@ public class Bridge : MonoBehaviour
         if (!isEnter) {
             isEnter = true;
             transform.Find("sprite").DOShakePosition(0.8f, new Vector3(15, 10, 0), 120, 90, true).SetDelay(0.8f).OnComplete(delegate {
-                Rigidbody2D rigidBody = gameObject.AddComponent<Rigidbody2D>();
+                gameObject.AddComponent<Rigidbody2D>();
                 Destroy(gameObject,5);
             });
         }

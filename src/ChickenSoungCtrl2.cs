@@ -15,9 +15,9 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 		die
 	}
 
-	public ChickenSoungCtrl2.State _state;
+	public State _state;
 
-	public ChickenSoungCtrl2.State state
+	public State state
 	{
 		get
 		{

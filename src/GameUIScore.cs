@@ -35,7 +35,7 @@ public class GameUIScore : MonoBehaviour
     /// </summary>
     public void ShowCoinEffect (Transform coin, bool isJump = false) {
 
-        GameObject effect = Instantiate(coinEffect) as GameObject;
+        GameObject effect = Instantiate(coinEffect);
 
         effect.transform.SetParent(coin.parent);
         effect.transform.localScale = Vector3.one;

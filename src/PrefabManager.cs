@@ -43,6 +43,6 @@ public class PrefabManager : MonoBehaviour
     public static GameObject New(string path)
     {
         // The instance is created without a parent.
-        return Instantiate(Load(path)) as GameObject;
+        return Instantiate(Load(path));
     }
 }

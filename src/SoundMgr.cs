@@ -44,9 +44,8 @@ public class SoundMgr : MonoBehaviour
     {
         if (!clipDictionary.ContainsKey(path))
         {
-            //创建一个音频剪辑
-            AudioClip clip = new AudioClip();
-            clip = Resources.Load(path, clip.GetType()) as AudioClip;
+            //加载音频剪辑
+            AudioClip clip = Resources.Load<AudioClip>(path);
             //添加到字典中
             clipDictionary.Add(path, clip);
         }
