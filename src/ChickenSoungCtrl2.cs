@@ -39,7 +39,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 		{
 			// A higher slider value lowers every threshold, so the character reacts to quieter
 			// sound. With lingmin 0.5 this gives 6, with 1 it gives 4, and with 0 it gives 8.
-			return (0.5f - lingmin)*4 + 6;
+			return (0.5f - lingmin)*4 + _moveMinVolume;
 		}
 	}
 
@@ -47,7 +47,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 	{
 		get
 		{
-			return (0.5f - lingmin)*20 + 50;
+			return (0.5f - lingmin)*20 + _moveMaxVolume;
 		}
 	}
 	protected float jumpMinVolume
@@ -56,14 +56,14 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 		{
 			// With lingmin 0.5 this gives 50, with 1 it gives 20, and with 0 it gives 80, which is
 			// above jumpMaxVolume.
-			return (0.5f - lingmin) * 60 + 50;
+			return (0.5f - lingmin) * 60 + _jumpMinVolume;
 		}
 	}
 	protected float jumpMaxVolume
     {
 		get
 		{
-			return 70;
+			return _jumpMaxVolume;
 		}
 	}
 
@@ -329,7 +329,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 		if(other.CompareTag("Water") && !isOver)
 		{
 			OverGame();
-			SoundMgr.Instance.PlaySound("splash");
+			SoundMgr.Instance.PlaySound(SoundMgr.dropWaterName);
 		}
     }
 	public void TriggerSpine()
@@ -341,7 +341,7 @@ public class ChickenSoungCtrl2 : ChickenSoundBase
 			return;
 		}
 		OverGame(true);
-		SoundMgr.Instance.PlaySound("error");
+		SoundMgr.Instance.PlaySound(SoundMgr.spineName);
 	}
 	Transform preGroundTrans;
 	private void OnCollisionEnter2D(Collision2D other)

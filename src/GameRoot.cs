@@ -13,8 +13,7 @@ public class GameRoot : MonoBehaviour
         MonoSingleton<ContextManager>.Instance.Push(new MainMenuContext());
         TJSingleton<TJSDK>.Instance.Setup();
         SoundMgr.Instance.PlayMusic(true);
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         ShowHealthHint();
     }
 

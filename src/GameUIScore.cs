@@ -52,7 +52,7 @@ public class GameUIScore : MonoBehaviour
     public void AddCoin () {
         GlobalData.Instance.coinValue++;
         coinText.text = GlobalData.Instance.coinValue.ToString();
-        SoundMgr.Instance.PlaySound("coin");
+        SoundMgr.Instance.PlaySound(SoundMgr.coinName);
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ public class GameUIScore : MonoBehaviour
         scoreText.transform.DOLocalMoveY(scoreInitPos + 20, 0.15f).OnComplete(delegate {
             scoreText.transform.DOLocalMoveY(scoreInitPos, 0.15f).SetEase(Ease.Linear);
         }).SetEase(Ease.Linear);
-        SoundMgr.Instance.PlaySound("point");
+        SoundMgr.Instance.PlaySound(SoundMgr.getScoreName);
     }
 
     /// <summary>

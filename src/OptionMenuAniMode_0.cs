@@ -22,8 +22,7 @@ public class OptionMenuAniMode_0 : MonoBehaviour
     private GameObject levelBtnTmp;
 
     /// <summary>
-    /// The grid always has 25 levels. The progress fill divides by 25 while the text uses this
-    /// length, so both must change together.
+    /// The grid always has 25 levels. The progress fill and text both count against this length.
     /// </summary>
     private Button[] levelBtns = new Button[25];
 
@@ -47,7 +46,7 @@ public class OptionMenuAniMode_0 : MonoBehaviour
         // value - 1. For example, 6 gives a fill of 5/25 = 0.2 and the text "5/25".
         progressStar = transform.Find("Star").GetComponent<Image>();
         progressText = transform.Find("Text").GetComponent<Text>();
-        progressStar.fillAmount = (float)(GlobalData.Instance.UnLockLevelOfMode0 - 1) / 25;
+        progressStar.fillAmount = (float)(GlobalData.Instance.UnLockLevelOfMode0 - 1) / levelBtns.Length;
         progressText.text = string.Format("{0}/{1}", GlobalData.Instance.UnLockLevelOfMode0 - 1, levelBtns.Length);
     }
     #endregion

@@ -25,8 +25,7 @@ public class OptionMenuAniMode_1 : MonoBehaviour
     private GameObject levelBtnTmp;
 
     /// <summary>
-    /// The grid always has 25 levels. The progress fill divides by 25 while the text uses this
-    /// length, so both must change together.
+    /// The grid always has 25 levels. The progress fill and text both count against this length.
     /// </summary>
     private Button[] levelBtns = new Button[25];
 
@@ -52,7 +51,7 @@ public class OptionMenuAniMode_1 : MonoBehaviour
         progressText = transform.Find("Text").GetComponent<Text>();
         // UnLockLevelOfMode1 is the first level not yet cleared, so the cleared count is that
         // value - 1. For example, 11 gives a fill of 10/25 = 0.4 and the text "10/25".
-        progressStar.fillAmount = (float)(GlobalData.Instance.UnLockLevelOfMode1 - 1) / 25;
+        progressStar.fillAmount = (float)(GlobalData.Instance.UnLockLevelOfMode1 - 1) / levelBtns.Length;
         progressText.text = string.Format("{0}/{1}", GlobalData.Instance.UnLockLevelOfMode1 - 1, levelBtns.Length);
     }
     #endregion
